@@ -1,0 +1,6 @@
+namespace Produire {
+    /// <summary>
+    /// Follows the standard sender and event-args shape so existing handler patterns apply.
+    /// </summary>
+    public delegate void ProduireEventHandler(object sender, ProduireEventArgs e);
+}

@@ -1,0 +1,14 @@
+namespace Produire
+{
+    /// <summary>
+    /// 該当命令の引数[格助詞]
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Parameter)]
+    public class までAttribute : 助詞Attribute
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public までAttribute() : base ( "まで" ) { }
+    }  
+}

@@ -590,7 +590,7 @@ namespace brirevo
                 if (patten.Length == 0)
                     patten = "*.*";
             } else {
-                yenSuffixedPath = path;
+                yenSuffixedPath = YenSuffix(path);
                 patten = "*.*";
             }
             List<string> result = new List<string>();
@@ -624,10 +624,8 @@ namespace brirevo
 
                 } else {
                     foreach (string s in initial) {
-                        string pfix = prefix + s;
-                        // With full paths, s is already absolute, so prefixing folder or prefix
-                        // onto it produces doubled paths in this branch.
-                        string addFolder = folder + s;
+                        string pfix = prefix;
+                        string addFolder = s;
                         GetDirectoryListAll(list, addFolder, patten, style,pfix);
                     }
                 }

@@ -1,0 +1,7 @@
+namespace Produire {
+    /// <summary>
+    /// Produire から扱われるオブジェクトを表すインターフェイスです。
+    /// </summary>
+    public interface IProduireClass {
+    }
+}

@@ -42,7 +42,7 @@ public class LauncherTests {
         Assembly control = Assembly.Load(ControlName);
         // Mono may answer from the assemblies already loaded, so the hook is also asked itself.
         MethodInfo resolve = main.GetMethod("Resolve", BindingFlags.NonPublic | BindingFlags.Static);
-        domain.SetData("served", resolve.Invoke(null, new object[] { null, new ResolveEventArgs(ControlName) }) == control);
+        domain.SetData("served", (Assembly)resolve.Invoke(null, new object[] { null, new ResolveEventArgs(ControlName) }) == control);
         domain.SetData("name", control.FullName);
         domain.SetData("location", control.Location);
     }

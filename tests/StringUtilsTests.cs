@@ -15,4 +15,11 @@ public class StringUtilsTests {
         Assert.Equal("ab", StringUtils.SuffixString("abc", 1));
         Assert.Equal("abc", StringUtils.SuffixString("abc", 5));
     }
+
+    [Fact]
+    public void StringConvertMapsWidthCaseAndKana() {
+        Assert.Equal("ガパ", StringUtils.StringConvert("ｶﾞﾊﾟ", StringUtils.StrConvType.全角));
+        Assert.Equal("ABC", StringUtils.StringConvert("abC", StringUtils.StrConvType.大文字));
+        Assert.Equal("ｶﾞa", StringUtils.StringConvert("がＡ", StringUtils.StrConvType.半角 | StringUtils.StrConvType.カタカナ | StringUtils.StrConvType.小文字));
+    }
 }

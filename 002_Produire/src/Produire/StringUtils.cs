@@ -13,8 +13,8 @@ namespace Produire {
         /// conversion mode.
         /// </summary>
         public enum StrConvType {
-            大文字 = 0x00000100,
-            小文字 = 0x00000200,
+            大文字 = 0x00000200,
+            小文字 = 0x00000100,
             半角 = 0x00400000,
             全角 = 0x00800000,
             カタカナ = 0x00200000,

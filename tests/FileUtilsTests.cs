@@ -24,6 +24,8 @@ public class FileUtilsTests : IDisposable {
         Assert.Equal("b.txt", FileUtils.OnlyFileName("/a/b.txt"));
         Assert.Equal(@"..\C.txt", FileUtils.FindSame(@"C:\A\b\", @"c:\a\C.txt"));
         Assert.Equal("x.txt", FileUtils.FindSame("/a", "x.txt"));
+        Assert.Equal(@"..\abd.txt", FileUtils.FindSame(@"C:\abc\", @"C:\abd.txt"));
+        Assert.Equal("x.txt", FileUtils.FindSame("/a", "/a/x.txt"));
         Assert.Equal(5, FileUtils.IndexOfSpace("\"a b\" c"));
         Assert.Equal(-1, FileUtils.IndexOfSpace("abc"));
     }
@@ -101,6 +103,7 @@ public class FileUtilsTests : IDisposable {
         string root = dir + "/";
         Assert.Equal(new[] { "a.txt", "b.log" }, Sorted(FileUtils.GetFileList(dir, FileFolderListResult.NameOnly)));
         Assert.Equal(new[] { "a.txt" }, FileUtils.GetFileList(root + "*.txt", FileFolderListResult.NameOnly));
+        Assert.Equal(new[] { "a.txt", "b.log" }, Sorted(FileUtils.GetFileList(root + "*", FileFolderListResult.NameOnly)));
         Assert.Equal(new[] { root + "a.txt" }, FileUtils.GetFileList(root + "*.txt", FileFolderListResult.FullPath));
         Assert.Equal(new[] { "a.txt", "b.log", @"sub\c.txt", @"sub\d.txte" }, Sorted(FileUtils.GetFileListAll(dir, FileFolderListResult.NameOnly)));
         Assert.Equal(new[] { "a.txt", @"sub\c.txt" }, Sorted(FileUtils.GetFileListAll(root + "*.txt", FileFolderListResult.NameOnly)));
@@ -111,6 +114,7 @@ public class FileUtilsTests : IDisposable {
         Assert.Equal(new[] { root + @"sub\" }, FileUtils.GetDirectoryList(dir, FileFolderListResult.FullPath));
         Assert.Equal(new[] { "sub", @"sub\deep" }, FileUtils.GetDirectoryListAll(dir, FileFolderListResult.NameOnly));
         Assert.Equal(new[] { root + @"sub\", root + @"sub/deep\" }, FileUtils.GetDirectoryListAll(dir, FileFolderListResult.FullPath));
+        Assert.Equal(new[] { "sub" }, FileUtils.GetDirectoryListAll(root + "s*", FileFolderListResult.NameOnly));
         Assert.Empty(FileUtils.GetFileList("", FileFolderListResult.NameOnly));
     }
 

@@ -21,5 +21,7 @@ public class StringUtilsTests {
         Assert.Equal("ガパ", StringUtils.StringConvert("ｶﾞﾊﾟ", StringUtils.StrConvType.全角));
         Assert.Equal("ABC", StringUtils.StringConvert("abC", StringUtils.StrConvType.大文字));
         Assert.Equal("ｶﾞa", StringUtils.StringConvert("がＡ", StringUtils.StrConvType.半角 | StringUtils.StrConvType.カタカナ | StringUtils.StrConvType.小文字));
+        // Eight characters whose result fills the two bytes a character, with room for the null.
+        Assert.Equal("あいうえABCD", StringUtils.StringConvert("あいうえabcd", StringUtils.StrConvType.大文字));
     }
 }

@@ -10,12 +10,12 @@ partial class MainClass{
 	
 	private static Assembly Resolve(object o, ResolveEventArgs e){
 		string name = e.Name;
-		// Resources are looked up by the requested name but cached by FullName, so a missing
-		// resource or failed load returns null.
+		// Resources are looked up by the requested name and cached by it as well as by FullName,
+		// so only a missing resource or failed load returns null.
 		if(!list.ContainsKey(name)){
 			try{
 				Assembly loaded = Assembly.Load((byte[])rm.GetObject(name));
-				list[loaded.FullName] = loaded;
+				list[loaded.FullName] = list[name] = loaded;
 			}catch{
 			}
 		}

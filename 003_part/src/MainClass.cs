@@ -12,15 +12,15 @@ internal partial class MainClass
             try
             {
                 System.Reflection.Assembly assembly = System.Reflection.Assembly.Load((byte[])rm.GetObject(text));
-                list[assembly.FullName] = assembly;
+                list[assembly.FullName] = list[text] = assembly;
             }
             catch
             {
             }
         }
         System.Reflection.Assembly found;
-        // Only an assembly whose full name equals the requested name is returned; null leaves the
-        // request unresolved.
+        // Only an assembly loaded under the requested name or its full name is returned; null leaves
+        // the request unresolved.
         return list.TryGetValue(text, out found) ? found : null;
     }
     static MainClass()

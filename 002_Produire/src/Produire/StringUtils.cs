@@ -103,8 +103,8 @@ namespace Produire {
 		public static string StringConvert(string value, StrConvType convmode) {
 			CultureInfo culture = new CultureInfo("ja-JP");
 			// The buffer is twice the character count because the ANSI result can use two bytes
-			// per Japanese character.
-			StringBuilder result = new StringBuilder(new string('\0', value.Length * 2));
+			// per Japanese character, plus one for the terminating null.
+			StringBuilder result = new StringBuilder(new string('\0', value.Length * 2 + 1));
 			LCMapStringA(culture.LCID, (int)convmode, value, -1, result, result.Capacity);
 			return result.ToString();
 		}

@@ -169,12 +169,15 @@ namespace brirevo
                   else
                       fonim = File.Open(fullPath, FileMode.Append, FileAccess.Write);
 
-                  // Closing the writer flushes it and closes fonim as well. The later fonim.Close
-                  // is then a harmless repeat.
+                  // Closing the writer flushes it and closes fonim as well, also when the write
+                  // fails. The later fonim.Close is then a harmless repeat.
                   StreamWriter sr =
                   new System.IO.StreamWriter(fonim, textEncoding);
-                  sr.Write(text);
-                  sr.Close();
+                  try {
+                      sr.Write(text);
+                  } finally {
+                      sr.Close();
+                  }
                   fonim.Close();
               } catch (Exception e) {
                   MessageBox.Show("「" + FileUtils.OnlyFileName(fullPath) + "」を保存することができません。\n"
@@ -221,10 +224,12 @@ namespace brirevo
             if (bytes.Length > 2 && bytes[0] == 0xef && bytes[1] == 0xbb && bytes[2] == 0xbf)
                 return new UTF8Encoding(true);
 
-            // A UTF-16LE BOM (FF FE) is checked before the 0xFF scan, because that scan would
-            // reject such a file.
+            // The UTF-16 BOMs (FF FE, FE FF) are checked before the 0xFF scan, because that scan
+            // would reject such a file.
             if (bytes.Length > 1 && bytes[0] == 0xff && bytes[1] == 0xfe)
                 return System.Text.Encoding.Unicode;
+            if (bytes.Length > 1 && bytes[0] == 0xfe && bytes[1] == 0xff)
+                return System.Text.Encoding.BigEndianUnicode;
 
             // Any 0x7F or 0xFF byte rejects the data. errorFlag_Unicode is never incremented, so
             // this branch always returns null.
@@ -289,10 +294,10 @@ namespace brirevo
                     i++;
                 }
                 else if (len - 2 > i &&
-                    b1 == 0x8E && (b2 >= 0xa1 && b2 <= 0xfe) && 
+                    b1 == 0x8F && (b2 >= 0xa1 && b2 <= 0xfe) && 
                     (bytes[i + 2] >= 0xa1 && bytes[i + 2] <= 0xfe)) {
                     // EUC ３バイト
-                    // 0x8E 0xA1 - 0xFE 0xA1 - 0xFE
+                    // 0x8F 0xA1 - 0xFE 0xA1 - 0xFE
                     byteEUC += 3;
                     i += 2;
                 }
@@ -367,15 +372,15 @@ namespace brirevo
 
             // The comparison is case-insensitive and treats '/' as '\', but the result is cut from
             // the original fileName, so its casing and slashes are kept.
-            string cpath = FileUtils.YenSuffix(path.Replace('/', '\\').ToLower());
+            string cpath = FileUtils.YenSuffix(path).Replace('/', '\\').ToLower();
             string exFileName = fileName.Replace('/', '\\').ToLower();
             string newFileName = "";
             //先にcpathとexFileNameの共通部分を探す
             int po = exFileName.Length < cpath.Length ? exFileName.Length : cpath.Length;
-            // Finds the longest common character prefix, which may end in the middle of a folder
-            // name.
+            // Finds the longest common prefix that ends at a '\', so that it never ends in the
+            // middle of a folder or file name.
             for (; po > 0; po--) {
-                if (cpath.Substring(0, po) == exFileName.Substring(0, po)) {
+                if (cpath.Substring(0, po) == exFileName.Substring(0, po) && cpath[po - 1] == '\\') {
                     newFileName = fileName.Substring(po);
                     break;
                 }
@@ -464,7 +469,7 @@ namespace brirevo
                     // With a literal extension such as "*.txt", matches are limited to that exact
                     // extension length. GetFiles can also match longer extensions, such as
                     // ".txte", for short patterns.
-                    if (ext.IndexOfAny(new Char[] { '*', '?' }) == -1)
+                    if (ext.Length > 0 && ext.IndexOfAny(new Char[] { '*', '?' }) == -1)
                         flt = ext.Length;
                     else
                         flt = -1;
@@ -603,10 +608,9 @@ namespace brirevo
 
 
             try {
-                // Every call here goes through the public GetDirectoryList, which ignores the
-                // patten passed in. A name that is not an existing directory is split again into
-                // folder and pattern.
-                string[] initial = GetDirectoryList(folder, style);
+                List<string> found = new List<string>();
+                GetDirectoryList(found, folder, patten, style, null);
+                string[] initial = found.ToArray();
 
                 list.Capacity += initial.Length;
 
@@ -772,7 +776,7 @@ namespace brirevo
             // Known user locations are checked first. Application.StartupPath counts as user space
             // even if it lies under Program Files.
             for(int i = 0; i < safePathes.Length;i++) {
-                if(fullFile.StartsWith(safePathes[i],StringComparison.CurrentCultureIgnoreCase)) {
+                if(YenSuffix(fullFile).StartsWith(YenSuffix(safePathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
                     return false;
                 }
             }
@@ -784,9 +788,8 @@ namespace brirevo
             }
 
             for(int i = 0; i < dangerousPathes.Length;i++) {
-                // This is a prefix match with no boundary check, so "C:\WindowsX" also matches
-                // "C:\Windows".
-                if(fullFile.StartsWith(dangerousPathes[i],StringComparison.CurrentCultureIgnoreCase)) {
+                // Both end in a separator, so "C:\WindowsX" does not match "C:\Windows".
+                if(YenSuffix(fullFile).StartsWith(YenSuffix(dangerousPathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
                     return true;
                 }
             }

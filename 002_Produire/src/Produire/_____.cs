@@ -1,3 +1,0 @@
-using System.Windows.Forms;
-namespace Produire {
-}

@@ -64,12 +64,7 @@ namespace Produire
                     // other pair must match after caseNormalize, so "Ａbc" matches "abc".
                     if (i==0 || !(Zenkaku_Hiragana_First <= matchVerb[i] && matchVerb[i] <= Zenkaku_Hiragana_Last &&
                         Zenkaku_Hiragana_First <= inputVerb[i] && inputVerb[i] <= Zenkaku_Hiragana_Last)) {
-                        int m,
-                            g;
-                        m = caseNormalize((int)matchVerb[i]);
-                        g = caseNormalize((int)inputVerb[i]);
-                       
-                        if (m != g) {
+                        if (caseNormalize(matchVerb[i]) != caseNormalize(inputVerb[i])) {
                             result = false;
                             break;
                         }
@@ -132,10 +127,8 @@ namespace Produire
             } else if (Zenkaku_0 <= result && result <= Zenkaku_9) {
                 result += Ascii_0 - Zenkaku_0;
             } else if (Hankaku_Kana[0] <= result && result <= Hankaku_Kana[Hankaku_Kana.Length - 1]) {
-                int hankakuKanaPosition =Hankaku_Kana.IndexOf((Char)result); 
-                result = 
-                    Zenkaku_Kana[hankakuKanaPosition]
-                 ;
+                int hankakuKanaPosition = Hankaku_Kana.IndexOf((Char)result);
+                result = Zenkaku_Kana[hankakuKanaPosition];
             }
 
             return result;
@@ -146,21 +139,20 @@ namespace Produire
         public Boolean Equals(string x, string y) {
             // Lengths must match first. Normalization maps one character to one character, so
             // different lengths can never be equal.
-            int sigma = x.Length;
-            if (sigma != y.Length)
+            int length = x.Length;
+            if (length != y.Length)
                 return false;
             int i = 0;
-            Boolean b = true;
-            for (; i < sigma; i++) {
-                if (x[i + 0] != y[i]) {
-                    int a = caseNormalize(x[i + 0]), c = caseNormalize(y[i]);
-                    if (a != c) {
-                        b = false;
+            Boolean equal = true;
+            for (; i < length; i++) {
+                if (x[i] != y[i]) {
+                    if (caseNormalize(x[i]) != caseNormalize(y[i])) {
+                        equal = false;
                         break;
                     }
                 }
             }
-            return b;
+            return equal;
         }
 
         /// <summary>
@@ -169,8 +161,8 @@ namespace Produire
         /// </summary>
         public int GetHashCode(string value) {
             unchecked {
-                int hash = (int)0x15051505;
-                int hash0 = (int)0x15051505;
+                int hash = 0x15051505;
+                int hash0 = 0x15051505;
                 Boolean even = false;
                 for (int i = 0; i < value.Length; i++) {
                     int j = value[i];
@@ -184,9 +176,7 @@ namespace Produire
                         j += Ascii_0 - Zenkaku_0;
                     } else if (Hankaku_Kana[0] <= j && j <= Hankaku_Kana[Hankaku_Kana.Length - 1]) {
                         int hankakuKanaPosition = Hankaku_Kana.IndexOf((Char)j);
-                        j =
-                            Zenkaku_Kana[hankakuKanaPosition]
-                         ;
+                        j = Zenkaku_Kana[hankakuKanaPosition];
                     }
 
                     // Characters alternate between two running hashes, which are then combined, so
@@ -209,14 +199,11 @@ namespace Produire
         public bool Equals(char x, char y) {
             // Exact equality is tested first, so the normalization is skipped in the common case.
             if (x.Equals(y)) return true;
-            int a, b;
-            a = caseNormalize(x); b = caseNormalize(y);
-            return a == b;
+            return caseNormalize(x) == caseNormalize(y);
         }
 
         public int GetHashCode(char obj) {
-            int result = caseNormalize(obj);
-            return result.GetHashCode();
+            return caseNormalize(obj).GetHashCode();
         }
  
         #endregion

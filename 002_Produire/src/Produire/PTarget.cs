@@ -9,15 +9,15 @@ namespace Produire
 		public readonly T TargetObject;
 		public readonly string Target;
 		
-		public PTarget(IProduireClass ObjectName, string Target) {
+		public PTarget(IProduireClass targetObject, string target) {
 			// If the object is not a T, TargetObject is left as default(T), which is null for
 			// reference types.
-			if (ObjectName is T) {
-				TargetObject = (T)ObjectName;	
+			if (targetObject is T) {
+				TargetObject = (T)targetObject;	
 			} else {
 				TargetObject = default(T);
 			}
-			this.Target = Target;
+			Target = target;
 		}
 
 		public static implicit operator string(PTarget<T> own) {

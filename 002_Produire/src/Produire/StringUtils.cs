@@ -22,7 +22,7 @@ namespace Produire {
         }
 
 		[DllImport("kernel32.dll", EntryPoint = "LCMapStringA", SetLastError = true)]
-		private static extern int LCMapStringA(int p0, int p1, string p2, int p3, StringBuilder p4, int p5);
+		private static extern int LCMapStringA(int locale, int mapFlags, string source, int sourceLength, StringBuilder destination, int destinationLength);
 
         /// <summary>
         ///  `text`に検索文字列`key`がいくつあるかを調べます。
@@ -43,7 +43,7 @@ namespace Produire {
 				count++;
 				pos = text.IndexOf(key, pos + 1);
 			} while(pos != -1);
-			return count -= 1;
+			return count - 1;
 		}
 		/// <summary>
 		/// 活用語尾を処理します
@@ -89,12 +89,12 @@ namespace Produire {
         /// 右から指定した文字数の文字列を捨て、左の文字列を返します。
         /// 捨てる文字数が文字列の長さを超えている場合は元の文字列を返します。
         /// </summary>		
-		public static string SuffixString(string value, int p) {
+		public static string SuffixString(string value, int length) {
 			if (value == null) return null;
-			if (value.Length < p) {
+			if (value.Length < length) {
 				return value;
 			} else {
-				return value.Substring(0, value.Length - p);
+				return value.Substring(0, value.Length - length);
 			}
 		}
 		/// <summary>

@@ -28,7 +28,7 @@ namespace brirevo
         /// パスからディレクトリ名部分を返します。
         /// </summary>
         public static String OnlyDirectory(string path) {
-            int vp = VarticalPosition(path);
+            int vp = LastSeparatorPosition(path);
             if (vp == -1) {
                 return "";
             } else {
@@ -43,7 +43,7 @@ namespace brirevo
         /// <param name="path">パス</param>
         /// <returns>ファイル名</returns>
         public static string OnlyLabel(string path) {
-            int sepC = VarticalPosition(path);
+            int sepC = LastSeparatorPosition(path);
             int separate = (sepC == -1) ? -1 : sepC + 1;
             int extp = path.LastIndexOf(".");
             // A dot before the last separator belongs to a folder name, so "C:\a.b\c" has no
@@ -63,7 +63,7 @@ namespace brirevo
         /// <summary>
         /// Returns the later of the '\' and '/' positions, or -1 when neither is present.
         /// </summary>
-        private static int VarticalPosition(string path) {
+        private static int LastSeparatorPosition(string path) {
             int sepP = path.LastIndexOf(Path.DirectorySeparatorChar);
             int sepA = path.LastIndexOf(Path.AltDirectorySeparatorChar);
             if (sepP < sepA)
@@ -89,7 +89,7 @@ namespace brirevo
             return "";
         }
         public static string OnlyFileName(string path) {
-            int extp = VarticalPosition(path);
+            int extp = LastSeparatorPosition(path);
             if (extp == -1)
                 return path;
             else
@@ -163,22 +163,21 @@ namespace brirevo
               try {
                   if (textEncoding == null)
                       textEncoding = Encoding.Default;
-                  FileStream fonim;
+                  FileStream stream;
                   if (!isAppend)
-                      fonim = File.Open(fullPath, FileMode.Create, FileAccess.Write);
+                      stream = File.Open(fullPath, FileMode.Create, FileAccess.Write);
                   else
-                      fonim = File.Open(fullPath, FileMode.Append, FileAccess.Write);
+                      stream = File.Open(fullPath, FileMode.Append, FileAccess.Write);
 
-                  // Closing the writer flushes it and closes fonim as well, also when the write
-                  // fails. The later fonim.Close is then a harmless repeat.
-                  StreamWriter sr =
-                  new System.IO.StreamWriter(fonim, textEncoding);
+                  // Closing the writer flushes it and closes the stream as well, also when the write
+                  // fails. The later stream.Close is then a harmless repeat.
+                  StreamWriter writer = new StreamWriter(stream, textEncoding);
                   try {
-                      sr.Write(text);
+                      writer.Write(text);
                   } finally {
-                      sr.Close();
+                      writer.Close();
                   }
-                  fonim.Close();
+                  stream.Close();
               } catch (Exception e) {
                   MessageBox.Show("「" + FileUtils.OnlyFileName(fullPath) + "」を保存することができません。\n"
                       + e.Message, "保存",
@@ -387,22 +386,22 @@ namespace brirevo
             }
             if (po > 0) {
                 //共通部分以降に残る'\\'の数を数える
-                int cpCho = 0;
-                int fnCho = 0;
+                int pathSeparators = 0;
+                int fileSeparators = 0;
                 // Counts every '\' in the whole base path but only those within the common prefix
                 // of the file. Each surplus one adds "..\". For example, base "C:\a\b\" and file
                 // "C:\a\c.txt" share 5 characters, so the counts are 3 and 2, giving "..\c.txt".
                 for (int i = 0; i < cpath.Length; i++)
                     if ("\\".IndexOf(cpath[i]) != -1)
-                        cpCho++;
+                        pathSeparators++;
 
                 for (int i = 0; i < po; i++)
                     if ("\\".IndexOf(exFileName[i]) != -1)
-                        fnCho++;
+                        fileSeparators++;
 
-                if (cpCho > fnCho) {
+                if (pathSeparators > fileSeparators) {
                     StringBuilder sb = new StringBuilder();
-                    for (int i = 0; i < (cpCho - fnCho); i++) {
+                    for (int i = 0; i < (pathSeparators - fileSeparators); i++) {
                         sb.Append(@"..\");
                     }
                     newFileName = sb.Append(newFileName).ToString();
@@ -428,11 +427,11 @@ namespace brirevo
             //ワイルドカードを含んでいるかのチェック
             if (IsPatten(Path.GetFileName(path))) {
                 yenSuffixedPath = OnlyDirectory(path);
-                string path2 = Path.GetFileName(path);
-                if (path2.Length == 0) {
+                string patternText = Path.GetFileName(path);
+                if (patternText.Length == 0) {
                     pattens = new String[] { "*.*" };
                 } else {
-                    pattens = path2.Split(';');
+                    pattens = patternText.Split(';');
                 }
             } else {
                 // Only '\' is checked here, so a path ending in '/' gets a '\' appended as well.
@@ -461,7 +460,7 @@ namespace brirevo
 
             try {
                 DirectoryInfo di = new DirectoryInfo(folder);
-                Boolean flag = style == FileFolderListResult.NameOnly;
+                Boolean nameOnly = style == FileFolderListResult.NameOnly;
 
                 for (int i = 0; i < pattens.Length; i++) {
                     string ext = OnlyExtension(pattens[i]);
@@ -481,7 +480,7 @@ namespace brirevo
                     for (int j = 0; j < fileList.Length; j++) {
                         FileInfo fi = fileList[j];
                         if (flt == -1 || fi.Extension.Length - 1 == flt) {
-                            if (flag) {
+                            if (nameOnly) {
                                 list.Add(prefix + fi.Name);
                             } else {
                                 list.Add(prefix + fi.FullName);
@@ -502,11 +501,11 @@ namespace brirevo
 
             if (IsPatten(Path.GetFileName(path))) {
                 yenSuffixedPath = OnlyDirectory(path);
-                string path2 = OnlyFileName(path);
-                if (path2.Length == 0) {
+                string patternText = OnlyFileName(path);
+                if (patternText.Length == 0) {
                     pattens = new String[] { "*.*" };
                 } else {
-                    pattens = path2.Split(';');
+                    pattens = patternText.Split(';');
                 }
             } else {
                 yenSuffixedPath = path.EndsWith(Path.DirectorySeparatorChar.ToString())
@@ -610,27 +609,22 @@ namespace brirevo
             try {
                 List<string> found = new List<string>();
                 GetDirectoryList(found, folder, patten, style, null);
-                string[] initial = found.ToArray();
 
-                list.Capacity += initial.Length;
+                list.Capacity += found.Count;
 
-                foreach (string s in initial) {
+                foreach (string s in found) {
                     list.Add(prefix+s);
                 }
 
                 if (style == FileFolderListResult.NameOnly) {
 
-                    foreach (string s in initial) {
-                        string pfix = prefix + s + @"\";
-                        string addFolder = folder + s + @"\";
-                        GetDirectoryListAll(list, addFolder, patten, style,pfix);
+                    foreach (string s in found) {
+                        GetDirectoryListAll(list, folder + s + @"\", patten, style, prefix + s + @"\");
                     }
 
                 } else {
-                    foreach (string s in initial) {
-                        string pfix = prefix;
-                        string addFolder = s;
-                        GetDirectoryListAll(list, addFolder, patten, style,pfix);
+                    foreach (string s in found) {
+                        GetDirectoryListAll(list, s, patten, style, prefix);
                     }
                 }
             } catch {

@@ -5,14 +5,14 @@ internal partial class MainClass
     private static System.Resources.ResourceManager rm;
     private static System.Reflection.Assembly Resolve(object sender, System.ResolveEventArgs args)
     {
-        string text = args.Name;
-        if (!list.ContainsKey(text))
+        string name = args.Name;
+        if (!list.ContainsKey(name))
         {
             // A missing resource or unloadable image is ignored, so the request ends with null.
             try
             {
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.Load((byte[])rm.GetObject(text));
-                list[assembly.FullName] = list[text] = assembly;
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.Load((byte[])rm.GetObject(name));
+                list[assembly.FullName] = list[name] = assembly;
             }
             catch
             {
@@ -21,16 +21,16 @@ internal partial class MainClass
         System.Reflection.Assembly found;
         // Only an assembly loaded under the requested name or its full name is returned; null leaves
         // the request unresolved.
-        return list.TryGetValue(text, out found) ? found : null;
+        list.TryGetValue(name, out found);
+        return found;
     }
     static MainClass()
     {
         list = new System.Collections.Generic.Dictionary<string, System.Reflection.Assembly>();
         rm = new System.Resources.ResourceManager("word_receipt", typeof(MainClass).Assembly);
-        System.AppDomain currentDomain = System.AppDomain.CurrentDomain;
         // Registered in the static constructor, so it is in place before Main reaches any script
         // type.
-        currentDomain.AssemblyResolve += new System.ResolveEventHandler(Resolve);
+        System.AppDomain.CurrentDomain.AssemblyResolve += Resolve;
         System.Reflection.Assembly assembly = System.Reflection.Assembly.Load((byte[])rm.GetObject("brirevoHost"));
         list[assembly.FullName] = assembly;
         assembly = System.Reflection.Assembly.Load((byte[])rm.GetObject("brirevoControl"));

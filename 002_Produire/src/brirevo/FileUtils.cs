@@ -766,11 +766,12 @@ namespace brirevo
             }
 
             string fullFile = Path.GetFullPath(path);
+            string suffixedFile = YenSuffix(fullFile);
 
             // Known user locations are checked first. Application.StartupPath counts as user space
             // even if it lies under Program Files.
             for(int i = 0; i < safePathes.Length;i++) {
-                if(YenSuffix(fullFile).StartsWith(YenSuffix(safePathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
+                if(suffixedFile.StartsWith(YenSuffix(safePathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
                     return false;
                 }
             }
@@ -783,7 +784,7 @@ namespace brirevo
 
             for(int i = 0; i < dangerousPathes.Length;i++) {
                 // Both end in a separator, so "C:\WindowsX" does not match "C:\Windows".
-                if(YenSuffix(fullFile).StartsWith(YenSuffix(dangerousPathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
+                if(suffixedFile.StartsWith(YenSuffix(dangerousPathes[i]),StringComparison.CurrentCultureIgnoreCase)) {
                     return true;
                 }
             }
